@@ -353,7 +353,7 @@ public class GameManager : MonoBehaviour
     {
         if (showinghelp)
         {
-            FPSInputControllerMobile.instance.panning = false;
+            BoatInputControllerMobile.instance.panning = false;
             gamePaused = true;
             helpScreen5.SetActive(true);            
             PlayerController.instance.zoomButton.GetComponent<Button>().interactable = false;
@@ -364,7 +364,7 @@ public class GameManager : MonoBehaviour
     {
         if (showinghelp)
         {
-            FPSInputControllerMobile.instance.panning = true;
+            BoatInputControllerMobile.instance.panning = true;
             gamePaused = false;
             helpScreen6.SetActive(true);            
             PlayerController.instance.fireButton.GetComponent<Button>().interactable = false;
