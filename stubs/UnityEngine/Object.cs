@@ -152,6 +152,14 @@ namespace UnityEngine
 			return null;
 		}
 
+		public Component GetComponent (Type type)
+		{
+			foreach (Component c in components)
+				if (type.IsInstanceOfType (c) && !c.destroyed)
+					return c;
+			return null;
+		}
+
 		public T[] GetComponentsInChildren<T> () where T : class
 		{
 			List<T> found = new List<T> ();

@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using Player;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+/// <summary>
+/// A fresh install of the game (new database, no prefs) started by the player's own host, driven
+/// by typed commands. Every command must leave no exception in the log.
+/// </summary>
+public sealed class Game : IDisposable
+{
+	readonly string dir = Path.Combine (Path.GetTempPath (), "shark-test-" + Guid.NewGuid ().ToString ("N"));
+	public readonly StringWriter log = new StringWriter ();
+
+	public Game (params string[] prefs)
+	{
+		Engine.output = log;
+		UnityEngine.Random.InitState (7);
+		Directory.CreateDirectory (dir);
+		Application.persistentDataPath = dir;
+		for (int i = 0; i + 1 < prefs.Length; i += 2)
+			PlayerPrefs.SetInt (prefs [i], int.Parse (prefs [i + 1]));
+		Host.start (dir);
+	}
+
+	public void run (params string[] lines)
+	{
+		foreach (string line in lines) {
+			Host.run (line);
+			string text = log.ToString ();
+			Assert.False (text.Contains ("Exception:") || text.Contains ("Command failed"), line + "\n" + text);
+		}
+	}
+
+	public T get<T> (string what)
+	{
+		return (T)Host.show (what);
+	}
+
+	public GameObject obj (string name)
+	{
+		return Engine.find (name);
+	}
+
+	public bool active (string name)
+	{
+		return Engine.find (name).activeInHierarchy;
+	}
+
+	/// <summary>From the menu into level k of area 1 (its scene loads three seconds after the click).</summary>
+	public void playLevel (int level, int area = 1)
+	{
+		run ("MainUI.sceneButtonClick " + area, "UILevel.levelButtonClick " + level, "wait 3.1");
+	}
+
+	public void Dispose ()
+	{
+		Engine.output = Console.Out;
+		Directory.Delete (dir, true);
+	}
+}
