@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Mono.Data.Sqlite;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -31,7 +32,7 @@ public sealed class Game : IDisposable
 		foreach (string line in lines) {
 			Host.run (line);
 			string text = log.ToString ();
-			Assert.False (text.Contains ("Exception:") || text.Contains ("Command failed"), line + "\n" + text);
+			Assert.False (text.Contains ("Exception:") || text.Contains ("Command failed") || text.Contains ("couldn't be started"), line + "\n" + text);
 		}
 	}
 
@@ -47,13 +48,25 @@ public sealed class Game : IDisposable
 
 	public bool active (string name)
 	{
-		return Engine.find (name).activeInHierarchy;
+		return Engine.find (name).activeSelf;
 	}
 
 	/// <summary>From the menu into level k of area 1 (its scene loads three seconds after the click).</summary>
 	public void playLevel (int level, int area = 1)
 	{
-		run ("MainUI.sceneButtonClick " + area, "UILevel.levelButtonClick " + level, "wait 3.1");
+		run ("MainUI.sceneButtonClick " + area, "MainUI.enablePanels levelWindow", "MainUI.fadeOutAnimationCompleted", "UILevel.levelButtonClick " + level, "wait 3.1");
+	}
+
+	/// <summary>One number read straight from the game database.</summary>
+	public long scalar (string sql)
+	{
+		using (SqliteConnection connection = new SqliteConnection ("URI=file:" + Path.Combine (dir, Host.databaseName))) {
+			connection.Open ();
+			using (SqliteCommand command = connection.CreateCommand ()) {
+				command.CommandText = sql;
+				return System.Convert.ToInt64 (command.ExecuteScalar ());
+			}
+		}
 	}
 
 	public void Dispose ()
