@@ -62,6 +62,7 @@ public class StartSharkMoving : MonoBehaviour {
 	/// throws.
 	/// </summary>
 	public void sharkDie(){
+		sharkDead = true;
 		sharkBlood.Play ();
 		StartCoroutine (playDeadWaterSplashes ());
 		sharkAnimator.SetInteger ("State", 6);

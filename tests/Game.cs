@@ -69,6 +69,19 @@ public sealed class Game : IDisposable
 		}
 	}
 
+	/// <summary>A returning player (cutscene and tutorial seen) who picks level k of area 1, and its first frame.</summary>
+	public static Game level (int k, params string[] prefs)
+	{
+		string[] all = new string[prefs.Length + 4];
+		new[] { "Story", "1", "Help", "1" }.CopyTo (all, 0);
+		prefs.CopyTo (all, 4);
+		Game game = new Game (all);
+		game.run ("wait 0.1");
+		game.playLevel (k);
+		game.run ("wait 0.1");
+		return game;
+	}
+
 	public void Dispose ()
 	{
 		Engine.output = Console.Out;
