@@ -26,7 +26,9 @@ namespace Player
 			buildHud (hud, gameUI);
 			buildTargetPopUp ();
 			GameManager manager = obj ("GameManager").AddComponent<GameManager> ();
-			GameStore store = shop<GameStore> (hud);
+			// The upgrade shop opens with the pause panel.
+			GameStore store = shop<GameStore> (Engine.find ("pausePanel"));
+			store.gameObject.SetActive (true);
 			store.db = data;
 			data.shop = store;
 			GameObject levelList = ui ("levelList", hud, false);
@@ -125,7 +127,7 @@ namespace Player
 			obj ("playerTarget", boat);
 			obj ("boatCamera", boat, true, typeof(Camera));
 
-			GameObject rig = at (obj ("fpsRig", boat, true, typeof(CharacterMotor)), 0, 2, 0);
+			GameObject rig = obj ("fpsRig", boat, true, typeof(CharacterMotor));
 			BoatInputControllerMobile input = rig.AddComponent<BoatInputControllerMobile> ();
 			input.touchAim = new TouchScreenVal ();
 			input.touchShoot = new TouchScreenVal ();

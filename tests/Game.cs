@@ -82,6 +82,18 @@ public sealed class Game : IDisposable
 		return game;
 	}
 
+	/// <summary>Turns the weapon rig onto the named object by dragging, as a finger would.</summary>
+	public void aimAt (string name)
+	{
+		Transform rig = obj ("fpsRig").transform;
+		Vector3 line = obj (name).transform.position - rig.position;
+		float yaw = (float)(System.Math.Atan2 (line.x, line.z) * 180 / System.Math.PI) - rig.eulerAngles.y;
+		yaw = (yaw + 540f) % 360f - 180f;
+		run ("drag " + (yaw / 0.75f).ToString (System.Globalization.CultureInfo.InvariantCulture) + " 0");
+		for (int i = 0; i < 15; i++)
+			run ("drag 0 0");
+	}
+
 	public void Dispose ()
 	{
 		Engine.output = Console.Out;
