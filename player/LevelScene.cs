@@ -128,6 +128,7 @@ namespace Player
 			obj ("boatCamera", boat, true, typeof(Camera));
 
 			GameObject rig = obj ("fpsRig", boat, true, typeof(CharacterMotor));
+			rig.AddComponent<BoatInputController> ();
 			BoatInputControllerMobile input = rig.AddComponent<BoatInputControllerMobile> ();
 			input.touchAim = new TouchScreenVal ();
 			input.touchShoot = new TouchScreenVal ();

@@ -44,7 +44,7 @@ public class GunHanddle : MonoBehaviour {
 	public int hitCoins = 5;
 	public float aimAngle = 3f;
 	public AS_ActionCamera actionCamera;
-	public static readonly string[] sharkTags = { "Shark", "AttackShark", "WhiteShark" };
+	static readonly string[] sharkTags = { "Shark", "AttackShark", "WhiteShark" };
 	readonly HashSet<GameObject> deadSharks = new HashSet<GameObject> ();
 
 	void Awake () {

@@ -174,7 +174,7 @@ namespace UnityEngine
 		static float wrap (float angle)
 		{
 			angle %= 360f;
-			return angle < 0 ? angle + 360f : angle;
+			return angle < 0 ? angle + 360f : angle + 0f;
 		}
 
 		public static Quaternion Inverse (Quaternion q)
