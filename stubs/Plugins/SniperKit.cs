@@ -55,17 +55,16 @@ public class GunHanddle : MonoBehaviour {
 	public void Shoot () {
 		GameObject hit = null;
 		float nearest = float.MaxValue;
-		foreach (string sharkTag in sharkTags)
-			foreach (Component c in Engine.components (typeof(Transform))) {
-				GameObject shark = c.gameObject;
-				if (shark.tag != sharkTag || !shark.activeInHierarchy || deadSharks.Contains (shark))
-					continue;
-				Vector3 line = shark.transform.position - transform.position;
-				if (Vector3.Angle (transform.forward, line) <= aimAngle && line.magnitude < nearest) {
-					nearest = line.magnitude;
-					hit = shark;
-				}
+		foreach (Component c in Engine.components (typeof(Transform))) {
+			GameObject shark = c.gameObject;
+			if (Array.IndexOf (sharkTags, shark.tag) < 0 || !shark.activeInHierarchy || deadSharks.Contains (shark))
+				continue;
+			Vector3 line = shark.transform.position - transform.position;
+			if (Vector3.Angle (transform.forward, line) <= aimAngle && line.magnitude < nearest) {
+				nearest = line.magnitude;
+				hit = shark;
 			}
+		}
 		if (hit != null)
 			deadSharks.Add (hit);
 		StartCoroutine (showShot (hit));

@@ -146,10 +146,7 @@ namespace UnityEngine
 
 		public T GetComponent<T> () where T : class
 		{
-			foreach (Component c in components)
-				if (c is T && !c.destroyed)
-					return c as T;
-			return null;
+			return GetComponent (typeof(T)) as T;
 		}
 
 		public Component GetComponent (Type type)
