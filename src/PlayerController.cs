@@ -66,6 +66,7 @@ public class PlayerController : MonoBehaviour {
 		dummyHero.SetActive (false);
 		actionHero.SetActive (true);
 		GameUI.instance.playerDead = false;
+		GameUI.instance.gamePaused = false;
 		boatButtonClicked ();
 	}
 }

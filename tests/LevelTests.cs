@@ -293,6 +293,9 @@ public class LevelContinueTests
 			Assert.False (game.get<bool> ("GameUI.playerDead"));
 			game.run ("AnimationScript.dummyHeroFalling");
 			Assert.True (game.obj ("goldenShark").transform.GetChild (0).gameObject.activeSelf);
+			Assert.False (game.get<bool> ("GameUI.gamePaused"));
+			game.run ("AnimationScript.makeSniperReady");
+			Assert.True (game.active ("fpsCamera"));
 		}
 	}
 
