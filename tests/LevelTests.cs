@@ -206,9 +206,12 @@ public class LevelContinueTests
 			miss (game, 3);
 			Assert.True (game.active ("lifeContinuePanel"));
 			Assert.Equal ("3", game.get<string> ("ContinuePanel.totalDiamondsText.text"));
+			float timer = game.get<float> ("GameManager.timer.fillAmount");
 			game.run ("wait 1");
 			Assert.InRange (game.get<float> ("GameUI.lifeContinuePanelTimerFiller.fillAmount"), 0.15f, 0.25f);
-			game.run ("GameUI.lifeContinueGame");
+			Assert.Equal (timer, game.get<float> ("GameManager.timer.fillAmount"));
+			game.run ("GameUI.lifeContinueGame", "wait 1");
+			Assert.True (game.get<float> ("GameManager.timer.fillAmount") > timer);
 			Assert.False (game.active ("lifeContinuePanel"));
 			Assert.Equal (1, game.get<int> ("GameUI.totalLifes"));
 			Assert.Equal (2, game.scalar ("SELECT TotalDiamonds FROM Store"));

@@ -80,8 +80,8 @@ public class GunHanddle : MonoBehaviour {
 			GameUI.instance.increaseScore (hitCoins, hit.tag);
 			GameUI.instance.selectShootSuccessText ();
 		}
-		GameUI.instance.checkGameOver ();
 		GameManager.instance.releaseButtons ();
+		GameUI.instance.checkGameOver ();
 		GameUI.instance.AsActionCameraCompleted ();
 	}
 }
