@@ -38,16 +38,13 @@ namespace Player
 			GameObject boat = buildBoat ();
 			GameObject actionCamera = obj ("actionCamera", null, true, typeof(Camera));
 			actionCamera.GetComponent<Camera> ().enabled = false;
-			AS_ActionCamera action = actionCamera.AddComponent<AS_ActionCamera> ();
-			action.actionCamera = actionCamera.GetComponent<Camera> ();
-			Engine.find ("gunHanddle").GetComponent<GunHanddle> ().actionCamera = action;
+			actionCamera.AddComponent<AS_ActionCamera> ();
 			GameObject golden = at (obj ("goldenShark", null, true, typeof(GoldenAttackShark)), 0, 0, -20);
 			obj ("eatHero", golden, false);
 			PlayerController player = obj ("PlayerController").AddComponent<PlayerController> ();
 			player.hero = Engine.find ("actionHero");
 			player.currentAttackGoldenShark = golden;
 
-			manager.actionCamera = action;
 			manager.boatButton = Engine.find ("boatIconButton");
 			manager.attackCamer = Engine.find ("attackCamera");
 			manager.player = player.hero;
@@ -137,7 +134,6 @@ namespace Player
 			input.touchPlus = new TouchScreenVal ();
 			input.touchMinus = new TouchScreenVal ();
 			BoatController controller = rig.AddComponent<BoatController> ();
-			controller.boat = boat;
 			controller.GunView = obj ("fpsCamera", rig, false, typeof(Camera)).GetComponent<Camera> ();
 			obj ("gunHanddle", rig, true, typeof(GunHanddle));
 			obj ("gun", rig);

@@ -61,10 +61,7 @@ namespace UnityEngine
 			} finally {
 				loading = false;
 			}
-			foreach (GameObject go in objects.ToArray ())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components.ToArray ())
-						wake (c as MonoBehaviour);
+			wakeActive (objects.ToArray ());
 		}
 
 		/// <summary>Forgets every object, coroutine and input; time starts again at zero.</summary>
@@ -80,11 +77,8 @@ namespace UnityEngine
 
 		static void clear ()
 		{
-			foreach (GameObject go in objects) {
-				go.destroyed = true;
-				foreach (Component c in go.components)
-					c.destroyed = true;
-			}
+			foreach (GameObject go in objects)
+				markDestroyed (go);
 			objects.Clear ();
 			coroutines.Clear ();
 			doomed.Clear ();
@@ -195,6 +189,14 @@ namespace UnityEngine
 		internal static void register (GameObject go)
 		{
 			objects.Add (go);
+		}
+
+		static void wakeActive (IEnumerable<GameObject> list)
+		{
+			foreach (GameObject go in list)
+				if (go.activeInHierarchy)
+					foreach (Component c in go.components.ToArray ())
+						wake (c as MonoBehaviour);
 		}
 
 		static void wake (MonoBehaviour b)
@@ -349,6 +351,13 @@ namespace UnityEngine
 				doomed.Add (new KeyValuePair<Object, double> (obj, Time.timeAsDouble + delay));
 		}
 
+		static void markDestroyed (GameObject go)
+		{
+			go.destroyed = true;
+			foreach (Component c in go.components)
+				c.destroyed = true;
+		}
+
 		static void destroyNow (Object obj)
 		{
 			if (!obj)
@@ -366,9 +375,7 @@ namespace UnityEngine
 				foreach (Component c in g.components)
 					disable (c as MonoBehaviour);
 			foreach (GameObject g in all) {
-				g.destroyed = true;
-				foreach (Component c in g.components)
-					c.destroyed = true;
+				markDestroyed (g);
 				objects.Remove (g);
 			}
 			go.transform.detach ();
@@ -386,10 +393,7 @@ namespace UnityEngine
 				if (o is Component)
 					remap (o, map);
 			if (!loading)
-				foreach (GameObject go in subtree (copy))
-					if (go.activeInHierarchy)
-						foreach (Component c in go.components.ToArray ())
-							wake (c as MonoBehaviour);
+				wakeActive (subtree (copy));
 			return copy;
 		}
 
