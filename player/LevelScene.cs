@@ -29,7 +29,6 @@ namespace Player
 			// The upgrade shop opens with the pause panel.
 			GameStore store = shop<GameStore> (Engine.find ("pausePanel"));
 			store.gameObject.SetActive (true);
-			store.db = data;
 			data.shop = store;
 			GameObject levelList = ui ("levelList", hud, false);
 			levelList.AddComponent<GameLevel> ().levels = levelButtons (levelList);

@@ -35,6 +35,7 @@ public class BoatController : MonoBehaviour {
 	public Camera GunView;
 
 	Vector3 lastRotation;
+	Vector3 lastPosition;
 
 	public bool Noise = false;
 	public float noiseX = 0.1f;
@@ -112,8 +113,9 @@ public class BoatController : MonoBehaviour {
 			//breathes
 			breathHolderVal += (breathHolderValtarget-breathHolderVal)/10;
 			rotationDif = boat.transform.rotation.eulerAngles - lastRotation;
-			positionDif = boat.transform.localPosition - positionDif;
+			positionDif = boat.transform.localPosition - lastPosition;
 			lastRotation = boat.transform.rotation.eulerAngles;
+			lastPosition = boat.transform.localPosition;
 		}
 	}
 		

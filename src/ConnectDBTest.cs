@@ -15,6 +15,8 @@ public class ConnectDBTest : MonoBehaviour {
 	private static string conn;
 
 	void Awake() {
+		if (dbconn != null)
+			dbconn.Close ();
 		if (Application.platform == RuntimePlatform.Android) {
 			
 			string database_name = "OpenWorldShark";

@@ -38,8 +38,8 @@ public class FishMovements : MonoBehaviour {
 		Debug.Log ("Collision");
 		foreach (ContactPoint contact in collision.contacts)
 		{
-			// The last contact decides the target: maxDist along its normal, at the start height.
-			rndShift = maxDist * contact.normal;
+			// The last contact decides the target: maxDist from the start along its normal, at the start height.
+			rndShift = startingPoint + maxDist * contact.normal;
 			rndShift.y = startingPoint.y;
 		}
 	}

@@ -50,7 +50,7 @@ public class GameStore : MonoBehaviour {
     public DataBaseManagement db;
 
     // Use this for initialization
-    void Start ()
+    void Awake ()
     {
         instance = this;
         db = DataBaseManagement.instance;
@@ -71,7 +71,7 @@ public class GameStore : MonoBehaviour {
 
     /// <summary>
     /// arrangeItems must run before ItemButtonClicked, because it writes the item id text that is
-    /// read there. tempHoldingItem must already point at an item object on the first enable.
+    /// read there.
     /// </summary>
     private void OnEnable()
     {
@@ -79,7 +79,7 @@ public class GameStore : MonoBehaviour {
         StartCoroutine(resetScrollbar());
         arrangeItems();
         setShowPanelTitle("Gun");
-        ItemButtonClicked(tempHoldingItem);
+        ItemButtonClicked(storeItems[0].transform.GetChild(3).gameObject);
         // The first store item, the gun, is shown as selected on open.
         deactivateAllButtons(storeItems[0]);
     }

@@ -417,7 +417,7 @@ public class GameUI : MonoBehaviour
     public void AsActionCameraCompleted()
     {
         print("As Action Completed On GameUI");
-        // Completion and zero lives are checked separately, so both can fire in the same call.
+        // A completed level is not offered a life continue.
         if (totalGain == totalTarget)
         {
             showLevelCompleted();
@@ -426,7 +426,7 @@ public class GameUI : MonoBehaviour
 
 
 
-        if (totalLifes == 0)
+        else if (totalLifes == 0)
         {
 
             if (SceneManager.GetActiveScene().buildIndex != 0)

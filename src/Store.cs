@@ -67,9 +67,8 @@ public class Store : MonoBehaviour {
 		setTotalCoinsAndDiamondsDisplay ();
 		arrangeItems ();
 		setShowPanelTitle ("Gun");
-		// tempHoldingItem must already be assigned before the first enable, since the last clicked
-		// item is shown again.
-		ItemButtonClicked (tempHoldingItem);
+		// The gun is shown selected on open: its id text (child 3), title and highlight.
+		ItemButtonClicked (storeItems [0].transform.GetChild (3).gameObject);
 		deactivateAllButtons (storeItems[0]);
 		// Every time the shop opens, UIDatabase's totalScenesUnlocked is set to zero.
 		UIDatabase.instance.totalScenesUnlocked = 0;

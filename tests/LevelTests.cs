@@ -377,6 +377,9 @@ public class LevelMenuTests
 			Assert.Equal ("G1", game.obj ("GunId").GetComponent<Text> ().text);
 			Assert.Equal ("gunIcon1", game.obj ("gunIcon").GetComponent<Image> ().sprite.name);
 			Assert.Equal ("250", game.get<string> ("GameStore.coinsShowText.text"));
+			game.run ("GameStore.setShowPanelTitle Boat", "GameStore.ItemButtonClicked BoatId", "key Escape", "key Escape");
+			Assert.Equal ("Gun", game.get<string> ("GameStore.showPanelTitleTex.text"));
+			Assert.Equal ("250", game.get<string> ("GameStore.coinsShowText.text"));
 		}
 	}
 
@@ -440,10 +443,12 @@ public class LevelWorldTests
 			float swing = game.obj ("pendulum").transform.eulerAngles.z;
 			game.obj ("colorPick").GetComponent<ColorPick> ().mytex.SetPixel (3, 4, Color.grey);
 			Input.mousePosition = new Vector3 (3, 4, 0);
-			game.run ("wait 2", "key UpArrow", "StartSharkMoving.playJumpWaterSplash", "StartSharkMoving.playLandingWaterSplash");
+			game.run ("wait 2", "key UpArrow", "StartSharkMoving.playJumpWaterSplash", "StartSharkMoving.playLandingWaterSplash", "FishMovements.OnCollisionEnter rock");
 			for (int i = 0; i < movers.Length; i++)
 				Assert.NotEqual (before [i], game.obj (movers [i]).transform.position);
 			Assert.NotEqual (swing, game.obj ("pendulum").transform.eulerAngles.z);
+			FishMovements fish = game.obj ("fish").GetComponent<FishMovements> ();
+			Assert.True (Vector3.Distance (fish.startingPoint, fish.rndShift) <= fish.maxDist);
 			Assert.Equal (new Vector3 (0, 3, 5), game.obj ("ragdollArm").GetComponent<Rigidbody> ().velocity);
 			Assert.Equal (Color.grey, game.get<Color> ("ColorPick.pixelColor"));
 			Assert.Equal (3f / 60f, game.obj ("simpleController").transform.position.z, 4);

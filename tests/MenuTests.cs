@@ -115,6 +115,8 @@ public class MenuShopTests
 			game.run ("Store.setShowPanelTitle Boat", "Store.ItemButtonClicked BoatId", "Store.deactivateAllButtons Boat");
 			Assert.Equal ("50", game.get<string> ("Store.coinsShowText.text"));
 			Assert.Equal (Color.white, game.obj ("Boat").GetComponent<Button> ().colors.normalColor);
+			game.run ("MainUI.disablePanels storePanel", "MainUI.fadeOutAnimationCompleted", "MainUI.enablePanels storePanel", "MainUI.fadeOutAnimationCompleted");
+			Assert.Equal ("100", game.get<string> ("Store.coinsShowText.text"));
 			game.run ("Store.setShowPanelTitle Gun", "Store.ItemButtonClicked GunId", "Store.buyButtonClicked BuyButtonId");
 			Assert.Equal (100, game.scalar ("SELECT TotalCoins FROM Store"));
 			Assert.Equal (1, game.scalar ("SELECT UpdateLevel FROM ShopItems WHERE Item='Gun'"));
