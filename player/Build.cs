@@ -112,7 +112,6 @@ namespace Player
 				set (store, items [i].ToLower () + "Image", sprites (icon, 3));
 			}
 			set (store, "storeItems", storeItems);
-			set (store, "tempHoldingItem", storeItems [0].transform.GetChild (3).gameObject);
 			ui ("storeScrollBar", panel, true, typeof(Scrollbar));
 			button ("startButton", panel);
 			foreach (string t in new[] { "showPanelTitleTex", "showPanelInformation", "showPanelCoinsText", "coinsShowText", "diamondShowText", "totalCoinsDisplay", "totalDiamondsDisplay" })
